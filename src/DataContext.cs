@@ -18,12 +18,12 @@ namespace LORLARIA.TranslationLayer
             // Each translation needs one vertical and one language, stored in the fixed
             // ID_VERTICALS and ID_LANGUAGES columns; WithMany() leaves vertical and language
             // without a back collection.
-            modelBuilder.Entity<Translation>().HasRequired(p => p.Verticals).WithMany().Map(x => x.MapKey("ID_VERTICALS"));
-            modelBuilder.Entity<Translation>().HasRequired(p => p.Languages).WithMany().Map(x => x.MapKey("ID_LANGUAGES"));
+            modelBuilder.Entity<DataLayer.Tables.Translation>().HasRequired(p => p.Verticals).WithMany().Map(x => x.MapKey("ID_VERTICALS"));
+            modelBuilder.Entity<DataLayer.Tables.Translation>().HasRequired(p => p.Languages).WithMany().Map(x => x.MapKey("ID_LANGUAGES"));
         }
 
         public DbSet<Language> Languages { get; set; }
         public DbSet<Vertical> Verticals { get; set; }
-        public DbSet<Translation> Translations { get; set; }
+        public DbSet<DataLayer.Tables.Translation> Translations { get; set; }
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 
 using LORLARIA.TranslationLayer.Business;
-using SHLOK.Utilities;
 using System.Runtime.Caching;
 using System.Web.Caching;
 
