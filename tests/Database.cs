@@ -44,9 +44,13 @@ namespace LORLARIA.TranslationLayer.Tests
             Translation.ClearTranslationCache();
         }
 
+        // Read once: under the test runner on Mono the configuration shows only machine.config's
+        // connection strings after the first test.
+        private static readonly string ConnectionString = ConfigurationManager.ConnectionStrings["CH.Data.My.MySettings.ConnectionString"].ConnectionString;
+
         protected static SQLiteConnection Open()
         {
-            SQLiteConnection connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["CH.Data.My.MySettings.ConnectionString"].ConnectionString);
+            SQLiteConnection connection = new SQLiteConnection(ConnectionString);
             connection.Open();
             return connection;
         }

@@ -23,5 +23,36 @@ namespace LORLARIA.TranslationLayer.Tests
             Assert.True(new BLLanguage().Delete(id));
             Assert.Equal("en-US", new BLLanguage().bindData().Single().Code);
         }
+
+        [Fact]
+        public void InsertAndUpdateKeepOneDefault()
+        {
+            BLLanguage french = new BLLanguage().Insert(new BLLanguage { Description = "French", Code = "fr-FR", IsDefault = true }).Single();
+            Assert.Equal(french.ID, new BLLanguage().GetDefaultLanguage().ID);
+            Assert.Equal(new[] { "en-US" }, new BLLanguage().GetAllLanguages(string.Empty).Select(a => a.Code));
+
+            new BLLanguage().Update(new BLLanguage { ID = DefaultLanguageId, Description = "English", Code = "en-US", IsDefault = true });
+            Assert.Equal(new[] { DefaultLanguageId }, new BLLanguage().bindData().Where(a => a.IsDefault).Select(a => a.ID));
+            Assert.Equal("fr-FR", new Business.Translation().bindData().Single().Code);
+        }
+
+        [Fact]
+        public void FilterMatchesDescriptionOrCodeIgnoringCase()
+        {
+            new BLLanguage().Insert(new BLLanguage { Description = "German", Code = "de-DE" });
+            Assert.Equal("de-DE", new BLLanguage().bindData("GERM").Single().Code);
+            Assert.Equal("German", new BLLanguage().bindData("DE-de").Single().Description);
+            Assert.Empty(new BLLanguage().bindData("xx"));
+        }
+
+        [Fact]
+        public void TranslationGivesTheDefaultLanguage()
+        {
+            new BLLanguage().Insert(new BLLanguage { Description = "German", Code = "de-DE" });
+            Assert.Equal(DefaultLanguageId, Translation.GetLanguageId());
+            Assert.Equal("en-US", new Business.Translation().LoadDefaultLanguage().Single().Code);
+            Assert.Equal(new[] { "en-US", "de-DE" }, new Translation().GetLanguage().Select(a => a.Code));
+            Assert.True(new Translation().GetLanguage().First().IsDefault);
+        }
     }
 }

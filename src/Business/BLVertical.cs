@@ -81,8 +81,7 @@ namespace LORLARIA.TranslationLayer.Business
         public List<BLVertical> bindData(string Vertical)
         {
             var lst = new List<BLVertical>();
-            // The filter is this instance's Description property, not the Vertical argument.
-            lst = _IDLBLTransfer.GetAllVerticals(Description).Select(a => new BLVertical
+            lst = _IDLBLTransfer.GetAllVerticals(Vertical).Select(a => new BLVertical
             {
                 ID = a.ID,
                 Description = a.Description,

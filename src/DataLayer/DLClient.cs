@@ -27,8 +27,8 @@ namespace LORLARIA.TranslationLayer.DataLayer
             return objlanguage;
         }
         /// <summary>
-        /// Removes a business line (Verticals row) by number, not a client account; returns true
-        /// whenever SaveChanges does not throw.
+        /// Removes the client account whose ClientID is the id; returns true whenever SaveChanges
+        /// does not throw.
         /// </summary>
         public bool DeleteData(long id)
         {
@@ -36,8 +36,8 @@ namespace LORLARIA.TranslationLayer.DataLayer
             {
 
                 // A missing id gives null here, which then goes to Remove.
-                var v = dc.Verticals.FirstOrDefault(a => a.ID == id);
-                dc.Verticals.Remove(v);
+                var v = dc.CH_tblClientBasic.FirstOrDefault(a => a.ClientID == id);
+                dc.CH_tblClientBasic.Remove(v);
                 dc.SaveChanges();
             }
             return true;
