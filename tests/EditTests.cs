@@ -1,0 +1,78 @@
+using System.Linq;
+using LORLARIA.TranslationLayer.Business;
+using Xunit;
+
+namespace LORLARIA.TranslationLayer.Tests
+{
+    public class EditTests : DatabaseTest
+    {
+        private readonly long portuguese;
+        private readonly Business.Translation translations = new Business.Translation();
+
+        public EditTests()
+        {
+            portuguese = new BLLanguage().Insert(new BLLanguage { Description = "Portuguese", Code = "pt-PT" }).Single().ID;
+        }
+
+        [Fact]
+        public void PairsAreAddedUpdatedAndDeleted()
+        {
+            long id = translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save");
+            long transValueId = translations.AddData(DefaultVerticalId, portuguese, 0, "lbl_Save", "Guardar");
+
+            Business.Translation pair = translations.UpdateData(id, transValueId, DefaultVerticalId, portuguese, "lbl_Store", "Store", "Armazenar").Single();
+            Assert.Equal("lbl_Store|Store|Armazenar", pair.Key + "|" + pair.Value + "|" + pair.TransLang);
+
+            Assert.True(translations.DeleteData(id, transValueId));
+            Assert.Equal(0L, Scalar("SELECT count(*) FROM Translations"));
+        }
+
+        [Fact]
+        public void EachAddDataFormStoresItsClient()
+        {
+            long shared = translations.AddData(DefaultVerticalId, DefaultLanguageId, 0, "lbl_A", "A");
+            long client = translations.AddData(DefaultVerticalId, DefaultLanguageId, 5, "lbl_B", "B");
+            long plain = translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_C", "C");
+            long imported = translations.AddData(7, DefaultVerticalId, portuguese, 0, "lbl_D", "D", true, "iPad");
+
+            Assert.Equal(System.DBNull.Value, Scalar("SELECT ClientID FROM Translations WHERE ID = @p0", shared));
+            Assert.Equal(5, Scalar("SELECT ClientID FROM Translations WHERE ID = @p0", client));
+            Assert.Equal(System.DBNull.Value, Scalar("SELECT ClientID FROM Translations WHERE ID = @p0", plain));
+            Business.Translation row = new Translation().GetTranslationById(imported);
+            Assert.Equal("0|D|iPad|True", row.ClientID + "|" + row.Value + "|" + row.UI_Type + "|" + row.IsIpad);
+            Assert.Equal(7, Scalar("SELECT CREATEDUSER FROM Translations WHERE ID = @p0", imported));
+        }
+
+        [Fact]
+        public void InsertClientDataWritesOneRowPerLanguage()
+        {
+            translations.InsertClientData(DefaultVerticalId, portuguese, 5, "lbl_Save", "Guardar", "Save");
+            Assert.Equal("Save", translations.GetTranslation(DefaultVerticalId, DefaultLanguageId, 5, "lbl_Save").Value);
+            Assert.Equal("Guardar", translations.GetTranslation(DefaultVerticalId, portuguese, 5, "lbl_Save").Value);
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM Translations WHERE ClientID = 5"));
+        }
+
+        [Fact]
+        public void UpdateKeepsHandEditedRowsUnlessTold()
+        {
+            long id = translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save");
+            Assert.Equal(id, translations.Update(3, id, 0, 0, "lbl_Save", "Store", false, false, "BO"));
+            Assert.Equal("Store", Scalar("SELECT Value FROM Translations WHERE ID = @p0", id));
+
+            Scalar("UPDATE Translations SET IsManualChange = 1");
+            Assert.Equal(-1, translations.Update(3, id, 0, 0, "lbl_Save", "Keep", false, false, "BO"));
+            Assert.Equal("Store", Scalar("SELECT Value FROM Translations WHERE ID = @p0", id));
+            Assert.Equal(id, translations.Update(3, id, 0, 0, "lbl_Save", "Keep", true, true, "iPad"));
+            Assert.Equal("Keep", Scalar("SELECT Value FROM Translations WHERE ID = @p0", id));
+            Assert.Equal(-1, translations.Update(3, 999, 0, 0, "lbl_Save", "Keep", true, true, "iPad"));
+        }
+
+        [Fact]
+        public void UpdateTranslationReplacesInTheLowercasedValue()
+        {
+            long id = translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save File");
+            Assert.Equal(id, translations.UpdateTranslation(id, "FILE", "Doc"));
+            Assert.Equal("save Doc", Scalar("SELECT Value FROM Translations WHERE ID = @p0", id));
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using Xunit;
+
+namespace LORLARIA.TranslationLayer.Tests
+{
+    public class LookupTests : DatabaseTest
+    {
+        [Fact]
+        public void MissingKeyIsStoredWithItsDefaultAndReadBack()
+        {
+            Assert.Equal("New", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, " lbl_New ", "New "));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM Translations WHERE [Key] = 'lbl_New' AND Value = 'New' AND ClientID IS NULL"));
+
+            Translation.ClearTranslationCache();
+            Assert.Equal("New", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "lbl_New", "Other"));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM Translations"));
+        }
+
+        [Fact]
+        public void ClientTextComesBeforeSharedText()
+        {
+            Business.Translation translations = new Business.Translation();
+            translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save");
+            translations.AddData(DefaultVerticalId, DefaultLanguageId, 5, "lbl_Save", "Keep");
+            translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Cancel", "Cancel");
+
+            Assert.Equal("Keep", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+            Assert.Equal("Cancel", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "LBL_CANCEL", "x"));
+            Assert.Equal("Save", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+            // Both shared rows are now in the cached list beside the client's row.
+            Assert.Equal("Keep", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+            Assert.Equal("Cancel", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Cancel", "x"));
+            Assert.Equal(3L, Scalar("SELECT count(*) FROM Translations"));
+        }
+
+        [Fact]
+        public void ClearTranslationCacheMakesTheNextLookupReadTheDatabase()
+        {
+            new Business.Translation().AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save");
+            Assert.Equal("Save", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+            Scalar("UPDATE Translations SET Value = 'Store'");
+
+            Assert.Equal("Save", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+            Translation.ClearTranslationCache();
+            Assert.Equal("Store", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+        }
+
+        [Fact]
+        public void LookupWithoutClientReadsTheDatabaseAndStoresNothing()
+        {
+            new Business.Translation().AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save");
+            Assert.Equal("Save", Translation.GetString("lbl_save", "x"));
+            Scalar("UPDATE Translations SET Value = 'Store'");
+            Assert.Equal("Store", Translation.GetString("lbl_Save", "x"));
+
+            Assert.Null(Translation.GetString("lbl_Missing", "Missing"));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM Translations"));
+        }
+    }
+}
