@@ -481,6 +481,7 @@ namespace LORLARIA.TranslationLayer
             objImportTranslation.CreatorUserId = userId;
             objImportTranslation.CreationDate = DateTime.Now;
             long importId = objImportTranslation.InsertImportData(objImportTranslation);
+            newImportTranslationId = importId;
 
             foreach (DataRow dr in dtData.Rows)
             {
@@ -495,8 +496,8 @@ namespace LORLARIA.TranslationLayer
                         string LanguageCode = Convert.ToString(dr.ItemArray[0]);
                         objLanguage = objLanguage.bindData().Where(a => a.Code == LanguageCode).Select(a =>  a).FirstOrDefault();
                         // An unknown code is only created for "pt-PT" (id 1) or "en-US" (id 57);
-                        // any other code fails the row. After creating one, languageCode stays 0
-                        // for this row, so the row is looked up and saved with language 0.
+                        // any other code fails the row. After creating one, the row is looked up
+                        // and saved with the id of the language just created.
                         if (objLanguage==null)
                         {
                             objLanguage = new BLLanguage();
@@ -507,6 +508,7 @@ namespace LORLARIA.TranslationLayer
                             if (objLanguage.ID  > 0)
                             {
                                 objLanguage.Insert(objLanguage);
+                                languageCode = Convert.ToInt32(objLanguage.ID);
                             }else
                             { throw new Exception(GetString("Msg_LanguageNotExists", "Language Code not exists"));
                             }
