@@ -44,11 +44,11 @@ namespace LORLARIA.TranslationLayer.Tests
             Translation.ClearTranslationCache();
         }
 
-        // Read once: under the test runner on Mono the configuration shows only machine.config's
-        // connection strings after the first test.
+        // Read once: under the test runner on Mono, once Entity Framework has run, the
+        // configuration shows only machine.config's connection strings.
         private static readonly string ConnectionString = ConfigurationManager.ConnectionStrings["CH.Data.My.MySettings.ConnectionString"].ConnectionString;
 
-        protected static SQLiteConnection Open()
+        private static SQLiteConnection Open()
         {
             SQLiteConnection connection = new SQLiteConnection(ConnectionString);
             connection.Open();
