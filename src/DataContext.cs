@@ -10,7 +10,7 @@ namespace LORLARIA.TranslationLayer
         /// </summary>
         public DataContext() : base("CH.Data.My.MySettings.ConnectionString")
         {
-            Database.SetInitializer<DbContext>(null);
+            Database.SetInitializer<DataContext>(null);
         }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)

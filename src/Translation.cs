@@ -25,6 +25,7 @@ namespace LORLARIA.TranslationLayer
         /// first, so lookups for other combinations fall through to the database calls below.
         /// </summary>
         private static string CacheKeyName = "Translation";
+        private static readonly object CacheLock = new object();
         private static List<Business.Translation> Values;
         private static long lLanguageId;
         private static long lVerticalId;
@@ -139,8 +140,9 @@ namespace LORLARIA.TranslationLayer
                     strRetValue = objExistTransaltion.Value;
                 }
             }
-            else
+            else lock (CacheLock)
             {
+                // One request at a time reads and changes the shared list.
                 // Get Values from Cache if exists otherwise from Database
                 Values = cache[CacheKeyName] as List<Business.Translation>;
                 if (Values == null || Values.Count == 0)
@@ -157,9 +159,11 @@ namespace LORLARIA.TranslationLayer
                 if (Values != null && Values.Count > 0 && (ClientID ?? 0) > 0)
                 {
                     // Stored keys are trimmed and lowered before comparing, but the incoming key
-                    // is only lowered here; it has already been trimmed by the callers.
+                    // is only lowered here; it has already been trimmed by the callers. The cache
+                    // may hold another client's list, so a client row missing from it is asked
+                    // for in the database before the shared text is taken.
                     strRetValue = Values.Where(a => a.Key.Trim().ToLower() == key.ToLower() && a.ID_Verticals == verticalId && a.ID_Languages == languageId && a.ClientID == (ClientID ?? 0))
-                        .Select(a => a.Value).FirstOrDefault();
+                        .Select(a => a.Value).FirstOrDefault() ?? objTrans.GetTranslation(verticalId, languageId, ClientID, key)?.Value;
                 }
                 // if not exists then Search for common Translation
                 if (Values != null && Values.Count > 0 && string.IsNullOrEmpty(strRetValue))
@@ -444,6 +448,7 @@ namespace LORLARIA.TranslationLayer
                 }
 
             }
+            package.Dispose();
             return table;
 
 
@@ -562,9 +567,7 @@ namespace LORLARIA.TranslationLayer
                             }
                             else
                             {
-                                // This call passes ClientID where the UpdateAll branch passes
-                                // verticalId.
-                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, languageCode, ClientID, Key, Value, IsIpad, false, UI_Type);
+                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, languageCode, Key, Value, IsIpad, false, UI_Type);
                             }
                         }
                         else if (updateType == 3)
@@ -586,7 +589,7 @@ namespace LORLARIA.TranslationLayer
                         {
                             if (objExistTransaltion != null)
                             {
-                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, languageCode, ClientID, Key, Value, IsIpad, false, UI_Type);
+                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, languageCode, Key, Value, IsIpad, false, UI_Type);
                             }                           
                             else
                             {
@@ -663,14 +666,16 @@ namespace LORLARIA.TranslationLayer
 
         /// <summary>
         /// The two result columns are added just after the last used column. Table row i goes to
-        /// sheet row i+2, matching the header offset in GetXLData. The sheet must have a used
-        /// range, since Dimension is read without a null check.
+        /// sheet row i+2, matching the header offset in GetXLData. A sheet with no used range has
+        /// nothing to write back.
         /// </summary>
         private bool WriteXLDate(string strfilepath, DataTable dtData)
         {
             using (ExcelPackage package = new ExcelPackage(new FileInfo(strfilepath)))
             {
                 ExcelWorksheet workSheet = package.Workbook.Worksheets[1];
+                if (workSheet.Dimension == null)
+                    return false;
                 int intRowsCount = workSheet.Dimension.End.Row;
                 int intColumnsCount = workSheet.Dimension.End.Column;
                 workSheet.Cells[1, intColumnsCount + 1].Value = "UploadStatus";

@@ -19,6 +19,12 @@ namespace LORLARIA.TranslationLayer.Tests
             Assert.Equal("Store", new Translation().GetTranslationById(own).Value);
             Assert.Equal(true, Scalar("SELECT IsManualChange FROM Translations WHERE ID = @p0", own));
             Assert.Equal(2L, Scalar("SELECT count(*) FROM Translations"));
+
+            // Another client's row is copied, not taken over.
+            long other = new Translation().SaveClientTranslations(own, 6, "Theirs", false);
+            Assert.NotEqual(own, other);
+            Assert.Equal("Store|5", new Translation().GetTranslationById(own).Value + "|" + new Translation().GetTranslationById(own).ClientID);
+            Assert.Equal(6, new Translation().GetTranslationById(other).ClientID);
         }
 
         [Fact]

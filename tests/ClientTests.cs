@@ -25,6 +25,7 @@ namespace LORLARIA.TranslationLayer.Tests
         public void DeleteOfAnUnknownClientGivesFalse()
         {
             Assert.False(new BLClient().Delete(42));
+            Assert.False(new DataLayer.DLClient().DeleteData(42));
             Assert.Single(new BLClient().bindData());
         }
     }

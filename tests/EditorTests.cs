@@ -61,6 +61,22 @@ namespace LORLARIA.TranslationLayer.Tests
         }
 
         [Fact]
+        public void BindDataSeedsOnceForAClientAndForTheDefaultLanguage()
+        {
+            translations.AddData(DefaultVerticalId, DefaultLanguageId, 5, "lbl_Save", "Save");
+            translations.AddData(DefaultVerticalId, portuguese, 5, "lbl_Save", "Guardar");
+            long retail = new BLVertical().Insert(new BLVertical { Description = "Retail" }).Single().ID;
+
+            Assert.Equal("Save=Guardar", translations.BindData(retail, portuguese, 5, 10, 0, "").Select(a => a.Value + "=" + a.TransLang).Single());
+            Assert.Single(translations.BindData(retail, portuguese, 5, 10, 0, ""));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM Translations WHERE ID_Verticals = @p0 AND ClientID = 5", retail));
+
+            long shop = new BLVertical().Insert(new BLVertical { Description = "Shop" }).Single().ID;
+            Assert.Single(translations.BindData(shop, DefaultLanguageId, 5, 10, 0, ""));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM Translations WHERE ID_Verticals = @p0", shop));
+        }
+
+        [Fact]
         public void BindAddDataListsKeysStillToTranslateAndBindUpdateDataGivesOnePair()
         {
             AddPair(DefaultVerticalId, "lbl_Save", "Save", "Guardar");
@@ -84,6 +100,7 @@ namespace LORLARIA.TranslationLayer.Tests
 
             Assert.True(translations.DeleteData(id, transValueId));
             Assert.Equal(0L, Scalar("SELECT count(*) FROM Translations"));
+            Assert.False(new DataLayer.DLTranslation().DeleteData(id));
         }
 
         [Fact]

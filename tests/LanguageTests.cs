@@ -21,7 +21,16 @@ namespace LORLARIA.TranslationLayer.Tests
             Assert.Equal("Português", new BLLanguage().bindData("pt-pt").Single().Description);
 
             Assert.True(new BLLanguage().Delete(id));
+            Assert.False(new BLLanguage().Delete(id));
             Assert.Equal("en-US", new BLLanguage().bindData().Single().Code);
+        }
+
+        [Fact]
+        public void UpdateKeepsTheColumnsItDoesNotCarry()
+        {
+            Scalar("UPDATE Languages SET ERPCode = 'EN', INTCode = 'ENG', IsActive = 1, CREATEDUSER = 4");
+            new BLLanguage().Update(new BLLanguage { ID = DefaultLanguageId, Description = "English (US)", Code = "en-US", IsDefault = true });
+            Assert.Equal("English (US)|EN|ENG|True|4", string.Join("|", new[] { "Description", "ERPCode", "INTCode", "IsActive", "CREATEDUSER" }.Select(column => Scalar("SELECT " + column + " FROM Languages"))));
         }
 
         [Fact]
@@ -34,6 +43,16 @@ namespace LORLARIA.TranslationLayer.Tests
             new BLLanguage().Update(new BLLanguage { ID = DefaultLanguageId, Description = "English", Code = "en-US", IsDefault = true });
             Assert.Equal(new[] { DefaultLanguageId }, new BLLanguage().bindData().Where(a => a.IsDefault).Select(a => a.ID));
             Assert.Equal("fr-FR", new Business.Translation().bindData().Single().Code);
+        }
+
+        [Fact]
+        public void InsertAndUpdateWorkWhenNoLanguageIsDefault()
+        {
+            new BLLanguage().Update(new BLLanguage { ID = DefaultLanguageId, Description = "English", Code = "en-US", IsDefault = false });
+            new BLLanguage().Update(new BLLanguage { ID = DefaultLanguageId, Description = "English (US)", Code = "en-US", IsDefault = false });
+            long french = new BLLanguage().Insert(new BLLanguage { Description = "French", Code = "fr-FR", IsDefault = true }).Single().ID;
+            Assert.Equal(french, new BLLanguage().GetDefaultLanguage().ID);
+            Assert.Equal("English (US)", new BLLanguage().bindData("en-US").Single().Description);
         }
 
         [Fact]

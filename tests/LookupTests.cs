@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace LORLARIA.TranslationLayer.Tests
@@ -30,6 +33,37 @@ namespace LORLARIA.TranslationLayer.Tests
             Assert.Equal("Keep", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
             Assert.Equal("Cancel", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Cancel", "x"));
             Assert.Equal(3L, Scalar("SELECT count(*) FROM Translations"));
+        }
+
+        [Fact]
+        public void ClientTextIsReadFromTheDatabaseWhenTheCacheHoldsAnotherClient()
+        {
+            Business.Translation translations = new Business.Translation();
+            translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save");
+            translations.AddData(DefaultVerticalId, DefaultLanguageId, 5, "lbl_Save", "Keep");
+            translations.AddData(DefaultVerticalId, DefaultLanguageId, 6, "lbl_Open", "Open");
+
+            Assert.Equal("Open", Translation.GetString(6, DefaultVerticalId, DefaultLanguageId, "lbl_Open", "x"));
+            Assert.Equal("Save", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+            Assert.Equal("Keep", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
+        }
+
+        [Fact]
+        public void LookupsAtTheSameTimeShareTheCacheSafely()
+        {
+            ConcurrentBag<Exception> errors = new ConcurrentBag<Exception>();
+            Parallel.For(0, 400, new ParallelOptions { MaxDegreeOfParallelism = 8 }, index =>
+            {
+                try
+                {
+                    Assert.Equal("Text" + index % 40, Translation.GetString(index % 3 == 0 ? 0 : 5, DefaultVerticalId, DefaultLanguageId, "lbl_" + index % 40, "Text" + index % 40));
+                }
+                catch (Exception error)
+                {
+                    errors.Add(error);
+                }
+            });
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -43,9 +43,22 @@ namespace LORLARIA.TranslationLayer.Tests
         }
 
         [Fact]
+        public void InsertAndUpdateWorkWhenNoVerticalIsDefaultAndKeepOtherColumns()
+        {
+            Scalar("UPDATE Verticals SET REMOVE = 1, CREATEDUSER = 4");
+            new BLVertical().Update(new BLVertical { ID = DefaultVerticalId, Description = "General", IsDefault = false });
+            new BLVertical().Update(new BLVertical { ID = DefaultVerticalId, Description = "Main", IsDefault = false });
+            Assert.Equal("Main|True|4", string.Join("|", new[] { "Description", "REMOVE", "CREATEDUSER" }.Select(column => Scalar("SELECT " + column + " FROM Verticals"))));
+
+            long id = new BLVertical().Insert(new BLVertical { Description = "Retail", IsDefault = true }).Single().ID;
+            Assert.Equal(id, new BLVertical().GetDefaultVertical().ID);
+        }
+
+        [Fact]
         public void DeleteOfAnUnknownVerticalGivesFalse()
         {
             Assert.False(new BLVertical().Delete(99));
+            Assert.False(new DataLayer.DLVertical().DeleteData(99));
             Assert.Single(new BLVertical().bindData());
         }
 

@@ -85,8 +85,7 @@ namespace LORLARIA.TranslationLayer.Business
             }
             catch (Exception)
             {
-                // Any failure, including a missing row, is reported as false and the exception is
-                // dropped.
+                // Any other failure is reported as false too, and the exception is dropped.
                 return false;
             }
         }

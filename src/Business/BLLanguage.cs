@@ -36,12 +36,14 @@ namespace LORLARIA.TranslationLayer.Business
             {
                 DLLanguage dlag = new DLLanguage();
                 Language lg = dlag.GetDefaultLanguage();
-                // Throws NullReferenceException when no default exists yet, so the very first
-                // default language cannot be inserted through this path.
-                lg.IsDefault = false;
-                // The clear and the insert are separate saves; if the insert fails, no language is
-                // default.
-                _IDLLanguage.UpdateData(lg);
+                // When no default exists yet there is nothing to clear.
+                if (lg != null)
+                {
+                    lg.IsDefault = false;
+                    // The clear and the insert are separate saves; if the insert fails, no
+                    // language is default.
+                    _IDLLanguage.UpdateData(lg);
+                }
             }
 
             _IDLLanguage.InsertData(objLanguage);
@@ -99,18 +101,18 @@ namespace LORLARIA.TranslationLayer.Business
         public List<BLLanguage> Update(BLLanguage obj)
         {
             List<BLLanguage> lstBL = new List<BLLanguage>();
-            Language objLanguage = new Language();
+            // The stored row is the starting point, so the columns that BLLanguage does not carry
+            // keep their values.
+            Language objLanguage = _IDLLanguage.GetAllLanguages(string.Empty).FirstOrDefault(a => a.ID == obj.ID) ?? new Language();
             DLLanguage dLLanguage = new DLLanguage();
             objLanguage.ID = obj.ID;
             objLanguage.Description = obj.Description;
             objLanguage.IsDefault = obj.IsDefault;
             objLanguage.Code = obj.Code;
-            // Throws when no default exists; this also blocks updates until a default language is
-            // present.
             Language lg = dLLanguage.GetDefaultLanguage();
-            // When the edited row is already the default, nothing else is cleared; if it is saved
-            // with IsDefault false, no language stays default.
-            if (lg.ID != objLanguage.ID)
+            // When no row is default, or the edited row already is, nothing else is cleared; if the
+            // default row is saved with IsDefault false, no language stays default.
+            if (lg != null && lg.ID != objLanguage.ID)
             {
                 if (objLanguage.IsDefault == true)
                 {
@@ -119,8 +121,7 @@ namespace LORLARIA.TranslationLayer.Business
                 }
             }
 
-            // Full-row update: ERPCode, INTCode, IsActive and audit columns not carried by
-            // BLLanguage are written as null.
+            // Full-row update of the row loaded above.
             _IDLLanguage.UpdateData(objLanguage);
             lstBL.Add(obj);
             return lstBL;
@@ -132,7 +133,7 @@ namespace LORLARIA.TranslationLayer.Business
         /// <returns></returns>
         public bool Delete(long ID)
         {
-            // Throws for an unknown id rather than returning false.
+            // An unknown id gives false.
             return _IDLLanguage.DeleteData(ID);
         }
     }

@@ -42,8 +42,8 @@ namespace LORLARIA.TranslationLayer.Business
             // _IDLBLTransfer.
             var objDefaultLanguage = objDLlanguage.GetDefaultVertical();
             // Nullable flag: only an explicit true counts, so null and false both leave the
-            // existing default alone.
-            if (objlanguage.IsDefault == true)
+            // existing default alone; with no default there is nothing to clear.
+            if (objlanguage.IsDefault == true && objDefaultLanguage != null)
             {
                 objDefaultLanguage.IsDefault = false;
                 _IDLBLTransfer.UpdateData(objDefaultLanguage);
@@ -95,14 +95,16 @@ namespace LORLARIA.TranslationLayer.Business
 
             var lst = new List<BLVertical>();
             DLVertical objDLlanguage = new DLVertical();
-            TranslationLayer.DataLayer.Vertical objlanguage = new DataLayer.Vertical();
+            // The stored row is the starting point, so REMOVE and the audit columns keep their
+            // values.
+            TranslationLayer.DataLayer.Vertical objlanguage = _IDLBLTransfer.GetAllVerticals(string.Empty).FirstOrDefault(a => a.ID == obj.ID) ?? new DataLayer.Vertical();
             objlanguage.ID = obj.ID;
             objlanguage.Description = obj.Description;
             objlanguage.IsDefault = obj.IsDefault;
             var objDefaultLanguage = objDLlanguage.GetDefaultVertical();
-            // When the edited line is already the default, the step that clears the old default is
-            // skipped, because that would clear the line being saved.
-            if (objDefaultLanguage.ID != objlanguage.ID)
+            // When no line is default, or the edited line already is, the step that clears the old
+            // default is skipped, because there is none or it would clear the line being saved.
+            if (objDefaultLanguage != null && objDefaultLanguage.ID != objlanguage.ID)
             {
                 if (objlanguage.IsDefault == true)
                 {

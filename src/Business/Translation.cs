@@ -155,7 +155,7 @@ namespace LORLARIA.TranslationLayer.Business
         }
 
         /// <summary>
-        /// Updates the row in place when it already belongs to a client; otherwise it copies it as
+        /// Updates the row in place when it already belongs to clientId; otherwise it copies it as
         /// a new override for clientId.
         /// </summary>
         public long SaveClientTranslations(long ID, int clientId, string Value,bool IsIpad)
@@ -164,8 +164,8 @@ namespace LORLARIA.TranslationLayer.Business
             dls = _IDLBLTransfer.GetTranslationbyId(ID);
 
             // ClientID > 0 is false for null, so a shared row (no client) falls through to the
-            // copy branch.
-            if (dls != null && dls.ID > 0 && dls.ClientID > 0)
+            // copy branch, as does a row of another client.
+            if (dls != null && dls.ID > 0 && dls.ClientID > 0 && dls.ClientID == clientId)
             {
                 dls.Value = Value;
                 dls.IsIPad = IsIpad;

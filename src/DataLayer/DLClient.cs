@@ -27,16 +27,18 @@ namespace LORLARIA.TranslationLayer.DataLayer
             return objlanguage;
         }
         /// <summary>
-        /// Removes the client account whose ClientID is the id; returns true whenever SaveChanges
-        /// does not throw.
+        /// Removes the client account whose ClientID is the id; returns false for an unknown id and
+        /// true whenever SaveChanges does not throw.
         /// </summary>
         public bool DeleteData(long id)
         {
             using (PIDevEntities dc = new PIDevEntities())
             {
 
-                // A missing id gives null here, which then goes to Remove.
+                // A missing id gives null here, and false is returned.
                 var v = dc.CH_tblClientBasic.FirstOrDefault(a => a.ClientID == id);
+                if (v == null)
+                    return false;
                 dc.CH_tblClientBasic.Remove(v);
                 dc.SaveChanges();
             }

@@ -44,10 +44,12 @@ namespace LORLARIA.TranslationLayer.DataLayer
         {
             using (PIDevEntities db = new PIDevEntities())
             {
-                // An unknown id yields null, and Remove then throws, so false is never returned.
+                // An unknown id yields null, and false is returned.
                 var q = (from a in db.Languages
                          where a.ID == id
                          select a).FirstOrDefault();
+                if (q == null)
+                    return false;
                 db.Languages.Remove(q);
                 db.SaveChanges();
             }

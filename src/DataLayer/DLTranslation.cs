@@ -89,8 +89,8 @@ namespace LORLARIA.TranslationLayer.DataLayer
 
                         // Seeds the vertical only when it has no rows at all for this client, as
                         // checked above. This pass copies every row of the default vertical in the
-                        // default language into the requested vertical. Each copy keeps the key
-                        // and value but is given the default language id.
+                        // default language into the requested vertical. Each copy keeps the key,
+                        // the value and the client but is given the default language id.
                         foreach (LORLARIA.TranslationLayer.Business.Translation objTrans in (dbTrans.Translations.Where(p => p.Vertical.IsDefault == true && p.Language.IsDefault == true && p.ClientID == tmpClientId).Select(p => new LORLARIA.TranslationLayer.Business.Translation() { ID_Verticals = VerticalID, ID_Languages = p.Language.ID, Key = p.Key, Value = p.Value })).ToList())
                         {
 
@@ -100,6 +100,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
                             obj.Value = objTrans.Value;
                             obj.ID_Languages = langId;
                             obj.ID_Verticals = VerticalID;
+                            obj.ClientID = (int?)tmpClientId;
 
                             dbTrans.Translations.Add(obj);
                         }
@@ -107,10 +108,11 @@ namespace LORLARIA.TranslationLayer.DataLayer
                         List<LORLARIA.TranslationLayer.Business.Translation> tmpLangEnglish = new List<LORLARIA.TranslationLayer.Business.Translation>();
 
                         // This second pass copies the default vertical's rows in the requested
-                        // language, so the join below finds a partner for each key. Both passes go
+                        // language, so the join below finds a partner for each key; the default
+                        // language was copied by the first pass already. Both passes go
                         // to the database in the single SaveChanges below, so neither set is saved
                         // on its own.
-                        foreach (LORLARIA.TranslationLayer.Business.Translation objTrans in (dbTrans.Translations.Where(p => p.Vertical.IsDefault == true && p.ID_Languages == LanguageID && p.ClientID == tmpClientId).Select(p => new LORLARIA.TranslationLayer.Business.Translation() { ID_Verticals = VerticalID, ID_Languages = p.Language.ID, Key = p.Key, Value = p.Value })).ToList())
+                        foreach (LORLARIA.TranslationLayer.Business.Translation objTrans in (dbTrans.Translations.Where(p => p.Vertical.IsDefault == true && p.ID_Languages == LanguageID && p.ID_Languages != langId && p.ClientID == tmpClientId).Select(p => new LORLARIA.TranslationLayer.Business.Translation() { ID_Verticals = VerticalID, ID_Languages = p.Language.ID, Key = p.Key, Value = p.Value })).ToList())
                         {
                             Translation obj = new Translation();
 
@@ -118,6 +120,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
                             obj.Value = objTrans.Value;
                             obj.ID_Languages = LanguageID;
                             obj.ID_Verticals = VerticalID;
+                            obj.ClientID = (int?)tmpClientId;
 
                             dbTrans.Translations.Add(obj);
                         }
@@ -515,7 +518,10 @@ namespace LORLARIA.TranslationLayer.DataLayer
                 using (PIDevEntities dbContext = new PIDevEntities())
                 {
                     LORLARIA.TranslationLayer.DataLayer.Translation obj = dbContext.Translations.Where(l => l.ID == ID).FirstOrDefault();
-                    // The row must exist, and true is returned whenever no exception is thrown.
+                    // An unknown id gives false; otherwise true is returned whenever no exception
+                    // is thrown.
+                    if (obj == null)
+                        return false;
                     dbContext.Translations.Remove(obj);
                     dbContext.SaveChanges();
                     return true;

@@ -45,13 +45,14 @@ namespace LORLARIA.TranslationLayer.DataLayer
         {
             using (PIDevEntities db = new PIDevEntities())
             {
-                // FirstOrDefault gives null for an unknown id, and Remove then throws instead of
-                // returning false.
+                // FirstOrDefault gives null for an unknown id, and false is returned.
                 var q = db.Verticals.FirstOrDefault(r => r.ID == id);
+                if (q == null)
+                    return false;
                 db.Verticals.Remove(q);
                 db.SaveChanges();
-                // The method returns true only after SaveChanges succeeds; any failure comes back
-                // as an exception, never as false.
+                // The method returns true only after SaveChanges succeeds; any other failure comes
+                // back as an exception.
                 return true;
             }
         }
