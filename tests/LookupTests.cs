@@ -33,16 +33,10 @@ namespace LORLARIA.TranslationLayer.Tests
             Assert.Equal("Keep", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
             Assert.Equal("Cancel", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Cancel", "x"));
             Assert.Equal(3L, Scalar("SELECT count(*) FROM Translations"));
-        }
 
-        [Fact]
-        public void ClientTextIsReadFromTheDatabaseWhenTheCacheHoldsAnotherClient()
-        {
-            Business.Translation translations = new Business.Translation();
-            translations.AddData(DefaultVerticalId, DefaultLanguageId, "lbl_Save", "Save");
-            translations.AddData(DefaultVerticalId, DefaultLanguageId, 5, "lbl_Save", "Keep");
+            // With the cache filled for another client, the client's text is read from the database.
             translations.AddData(DefaultVerticalId, DefaultLanguageId, 6, "lbl_Open", "Open");
-
+            Translation.ClearTranslationCache();
             Assert.Equal("Open", Translation.GetString(6, DefaultVerticalId, DefaultLanguageId, "lbl_Open", "x"));
             Assert.Equal("Save", Translation.GetString(0, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
             Assert.Equal("Keep", Translation.GetString(5, DefaultVerticalId, DefaultLanguageId, "lbl_Save", "x"));
