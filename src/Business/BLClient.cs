@@ -13,14 +13,14 @@ namespace LORLARIA.TranslationLayer.Business
         /// <summary>
         /// The data layer behind the client operations; it is created here with no injection.
         /// </summary>
-        private readonly IDLClient _IDLBLClient;
+        private readonly IDLClient _IDLClient;
 
         /// <summary>
         /// Initializes a new instance of the BLClient class.
         /// </summary>
         public BLClient()
         {
-            _IDLBLClient = new DLClient();
+            _IDLClient = new DLClient();
         }
 
         public int ClientID { get; set; }
@@ -39,7 +39,7 @@ namespace LORLARIA.TranslationLayer.Business
             // The result of this call is discarded; it only queries.
             dlClient.GetDefaultClients();
 
-            _IDLBLClient.InsertData(objClient);
+            _IDLClient.InsertData(objClient);
             // Whatever key the insert left on the entity is copied back to the caller's object.
             obj.ClientID = objClient.ClientID;
             lstBL.Add(obj);
@@ -52,12 +52,12 @@ namespace LORLARIA.TranslationLayer.Business
         /// </summary>
         public BLClient GetDefaultVertical()
         {
-            CH_tblClientBasic BLCArray = _IDLBLClient.GetDefaultClients();
+            CH_tblClientBasic defaultClient = _IDLClient.GetDefaultClients();
             BLClient obj = new BLClient()
             {
-                ClientID=BLCArray.ClientID,
-                ClientCode=BLCArray.ClientCode,
-                ClientName=BLCArray.ClientName
+                ClientID=defaultClient.ClientID,
+                ClientCode=defaultClient.ClientCode,
+                ClientName=defaultClient.ClientName
             };
             return obj;
         }
@@ -69,7 +69,7 @@ namespace LORLARIA.TranslationLayer.Business
         public List<BLClient> bindData()
         {
             // An empty filter lists every client.
-            return _IDLBLClient.GetAllClients(string.Empty).Select(a => new BLClient { ClientID = a.ClientID, ClientCode = a.ClientCode, ClientName = a.ClientName }).ToList<BLClient>();
+            return _IDLClient.GetAllClients(string.Empty).Select(a => new BLClient { ClientID = a.ClientID, ClientCode = a.ClientCode, ClientName = a.ClientName }).ToList<BLClient>();
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             try
             {
-                return _IDLBLClient.DeleteData(ID);
+                return _IDLClient.DeleteData(ID);
             }
             catch (Exception)
             {

@@ -62,13 +62,13 @@ namespace LORLARIA.TranslationLayer.Business
         public BLLanguage GetDefaultLanguage()
         {
             // Throws when no language is flagged default.
-            Language DLArray = _IDLLanguage.GetDefaultLanguage();
+            Language defaultLanguage = _IDLLanguage.GetDefaultLanguage();
             BLLanguage obj = new BLLanguage
             {
-                ID = DLArray.ID,
-                IsDefault = DLArray.IsDefault,
-                Code = DLArray.Code,
-                Description = DLArray.Description
+                ID = defaultLanguage.ID,
+                IsDefault = defaultLanguage.IsDefault,
+                Code = defaultLanguage.Code,
+                Description = defaultLanguage.Description
             };
             return obj;
         }

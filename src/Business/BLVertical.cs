@@ -11,11 +11,11 @@ namespace LORLARIA.TranslationLayer.Business
     /// </summary>
     public class BLVertical
     {
-        private readonly IDLVertical _IDLBLTransfer;
+        private readonly IDLVertical _IDLVertical;
 
         public BLVertical()
         {
-            _IDLBLTransfer = new DLVertical();
+            _IDLVertical = new DLVertical();
         }
         #region PropertyRegion
         public long ID { get; set; }
@@ -33,26 +33,26 @@ namespace LORLARIA.TranslationLayer.Business
         {
 
             var lst = new List<BLVertical>();
-            TranslationLayer.DataLayer.Vertical objlanguage = new DataLayer.Vertical();
-            DLVertical objDLlanguage = new DLVertical();
-            objlanguage.ID = obj.ID;
-            objlanguage.Description = obj.Description;
-            objlanguage.IsDefault = obj.IsDefault;
+            TranslationLayer.DataLayer.Vertical objVertical = new DataLayer.Vertical();
+            DLVertical objDLVertical = new DLVertical();
+            objVertical.ID = obj.ID;
+            objVertical.Description = obj.Description;
+            objVertical.IsDefault = obj.IsDefault;
             // A second data-layer instance is used for this lookup; the write calls use
-            // _IDLBLTransfer.
-            var objDefaultLanguage = objDLlanguage.GetDefaultVertical();
+            // _IDLVertical.
+            var objDefaultVertical = objDLVertical.GetDefaultVertical();
             // Nullable flag: only an explicit true counts, so null and false both leave the
             // existing default alone; with no default there is nothing to clear.
-            if (objlanguage.IsDefault == true && objDefaultLanguage != null)
+            if (objVertical.IsDefault == true && objDefaultVertical != null)
             {
-                objDefaultLanguage.IsDefault = false;
-                _IDLBLTransfer.UpdateData(objDefaultLanguage);
+                objDefaultVertical.IsDefault = false;
+                _IDLVertical.UpdateData(objDefaultVertical);
             }
 
-            _IDLBLTransfer.InsertData(objlanguage);
+            _IDLVertical.InsertData(objVertical);
             // Copies the key assigned during the insert back to the caller's object, then returns
             // that object in a one-item list.
-            obj.ID = objlanguage.ID;
+            obj.ID = objVertical.ID;
             lst.Add(obj);
             return lst;
         }
@@ -61,7 +61,7 @@ namespace LORLARIA.TranslationLayer.Business
         public BLVertical GetDefaultVertical()
         {
             // res is dereferenced without a check, so this depends on a default line being found.
-            TranslationLayer.DataLayer.Vertical res = _IDLBLTransfer.GetDefaultVertical();
+            TranslationLayer.DataLayer.Vertical res = _IDLVertical.GetDefaultVertical();
             return new BLVertical { ID = res.ID, IsDefault = res.IsDefault, Description = res.Description };
         }
 
@@ -69,7 +69,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             var lst = new List<BLVertical>();
             // An empty filter is passed here; the overload below passes a description.
-            lst = _IDLBLTransfer.GetAllVerticals(string.Empty).Select(a => new BLVertical
+            lst = _IDLVertical.GetAllVerticals(string.Empty).Select(a => new BLVertical
             {
                 ID = a.ID,
                 Description = a.Description,
@@ -81,7 +81,7 @@ namespace LORLARIA.TranslationLayer.Business
         public List<BLVertical> bindData(string Vertical)
         {
             var lst = new List<BLVertical>();
-            lst = _IDLBLTransfer.GetAllVerticals(Vertical).Select(a => new BLVertical
+            lst = _IDLVertical.GetAllVerticals(Vertical).Select(a => new BLVertical
             {
                 ID = a.ID,
                 Description = a.Description,
@@ -94,25 +94,25 @@ namespace LORLARIA.TranslationLayer.Business
         {
 
             var lst = new List<BLVertical>();
-            DLVertical objDLlanguage = new DLVertical();
+            DLVertical objDLVertical = new DLVertical();
             // The stored row is the starting point, so REMOVE and the audit columns keep their
             // values.
-            TranslationLayer.DataLayer.Vertical objlanguage = _IDLBLTransfer.GetAllVerticals(string.Empty).FirstOrDefault(a => a.ID == obj.ID) ?? new DataLayer.Vertical();
-            objlanguage.ID = obj.ID;
-            objlanguage.Description = obj.Description;
-            objlanguage.IsDefault = obj.IsDefault;
-            var objDefaultLanguage = objDLlanguage.GetDefaultVertical();
+            TranslationLayer.DataLayer.Vertical objVertical = _IDLVertical.GetAllVerticals(string.Empty).FirstOrDefault(a => a.ID == obj.ID) ?? new DataLayer.Vertical();
+            objVertical.ID = obj.ID;
+            objVertical.Description = obj.Description;
+            objVertical.IsDefault = obj.IsDefault;
+            var objDefaultVertical = objDLVertical.GetDefaultVertical();
             // When no line is default, or the edited line already is, the step that clears the old
             // default is skipped, because there is none or it would clear the line being saved.
-            if (objDefaultLanguage != null && objDefaultLanguage.ID != objlanguage.ID)
+            if (objDefaultVertical != null && objDefaultVertical.ID != objVertical.ID)
             {
-                if (objlanguage.IsDefault == true)
+                if (objVertical.IsDefault == true)
                 {
-                    objDefaultLanguage.IsDefault = false;
-                    _IDLBLTransfer.UpdateData(objDefaultLanguage);
+                    objDefaultVertical.IsDefault = false;
+                    _IDLVertical.UpdateData(objDefaultVertical);
                 }
             }
-            _IDLBLTransfer.UpdateData(objlanguage);
+            _IDLVertical.UpdateData(objVertical);
             lst.Add(obj);
             return lst;
         }
@@ -125,7 +125,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             try
             {
-                return _IDLBLTransfer.DeleteData(ID);
+                return _IDLVertical.DeleteData(ID);
             }
             catch (Exception)
             {

@@ -10,7 +10,7 @@ namespace LORLARIA.TranslationLayer.Business
     public class ImportTranslation
     {
 
-        private readonly IDLTranslation _IDLBLTransfer;
+        private readonly IDLTranslation _IDLTranslation;
         #region PropertyRegion
 
         public long ID { get; set; }
@@ -29,13 +29,13 @@ namespace LORLARIA.TranslationLayer.Business
         {
             // The data-layer instance is created here rather than passed in, so every record
             // carries its own DLTranslation.
-            _IDLBLTransfer = new DLTranslation();
+            _IDLTranslation = new DLTranslation();
         }
 
 
         public long GetBusinessVerticalId(int clientId, long verticalId)
         {
-            return _IDLBLTransfer.GetBusinessVerticalId(clientId, verticalId);
+            return _IDLTranslation.GetBusinessVerticalId(clientId, verticalId);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace LORLARIA.TranslationLayer.Business
         /// </summary>
         public long InsertImportData(ImportTranslation data)
         {
-            return _IDLBLTransfer.InsertImportData(data);
+            return _IDLTranslation.InsertImportData(data);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace LORLARIA.TranslationLayer.Business
         /// </summary>
         public long UpdateImportData(long ID, bool fileStatus, int successCount, int failureCount)
         {
-            return _IDLBLTransfer.UpdateImportData(ID, fileStatus, successCount, failureCount);
+            return _IDLTranslation.UpdateImportData(ID, fileStatus, successCount, failureCount);
         }
     }
 }

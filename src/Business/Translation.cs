@@ -11,11 +11,11 @@ namespace LORLARIA.TranslationLayer.Business
         /// <summary>
         /// Data-layer access for every translation operation; it is created in the constructor.
         /// </summary>
-        private readonly IDLTranslation _IDLBLTransfer;
+        private readonly IDLTranslation _IDLTranslation;
 
         public Translation()
         {
-            _IDLBLTransfer = new DLTranslation();
+            _IDLTranslation = new DLTranslation();
         }
         /// <summary>
         /// These properties double as the row shape returned to grids; TransValueID names a paired
@@ -44,7 +44,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             // Only ID, Key, Value, the two foreign keys and ClientID are mapped; IsIpad and
             // UI_Type stay null.
-            return _IDLBLTransfer.GetAllTranslations(VerticalID, LanguageID, ClientID).Select(a => new Translation
+            return _IDLTranslation.GetAllTranslations(VerticalID, LanguageID, ClientID).Select(a => new Translation
              {
                  ID = a.ID,
                  Key = a.Key,
@@ -58,7 +58,7 @@ namespace LORLARIA.TranslationLayer.Business
         public Translation GetTranslation(long VerticalID, long LanguageID, int? ClientID, string KeyValue)
         {
             // Yields null when no row matches.
-            return _IDLBLTransfer.GetTranslation(VerticalID, LanguageID, ClientID, KeyValue).Select(a => new Translation
+            return _IDLTranslation.GetTranslation(VerticalID, LanguageID, ClientID, KeyValue).Select(a => new Translation
             {
                 ID = a.ID,
                 Key = a.Key,
@@ -73,7 +73,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             // RecordCount is filled in by the data layer with the total row count, not the page
             // size.
-            return _IDLBLTransfer.GetAllTranslationsPaging(VerticalID, LanguageID, StartIndex, PageSize, ref RecordCount).Select(a => new Translation
+            return _IDLTranslation.GetAllTranslationsPaging(VerticalID, LanguageID, StartIndex, PageSize, ref RecordCount).Select(a => new Translation
             {
                 ID = a.ID,
                 Key = a.Key,
@@ -97,7 +97,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             try
             {
-                return _IDLBLTransfer.BindData(VerticalID, LanguageID, ClientID, PageSize, StartIndex, Search);
+                return _IDLTranslation.BindData(VerticalID, LanguageID, ClientID, PageSize, StartIndex, Search);
             }
             catch (Exception)
             {
@@ -110,7 +110,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             try
             {
-                return _IDLBLTransfer.CountData(VerticalID, LanguageID, ClientID);
+                return _IDLTranslation.CountData(VerticalID, LanguageID, ClientID);
             }
             catch (Exception)
             {
@@ -123,7 +123,7 @@ namespace LORLARIA.TranslationLayer.Business
         {
             try
             {
-                return _IDLBLTransfer.BindAddData(VerticalID, LanguageID, ClientID);
+                return _IDLTranslation.BindAddData(VerticalID, LanguageID, ClientID);
             }
             catch (Exception)
             {
@@ -133,25 +133,25 @@ namespace LORLARIA.TranslationLayer.Business
 
         public long UpdateTranslation(long ID, string searchText, string replaceText)
         {
-            return _IDLBLTransfer.UpdateTranslation(ID, searchText, replaceText);
+            return _IDLTranslation.UpdateTranslation(ID, searchText, replaceText);
         }
         public List<Translation> BindUpdateData(long ID, long TransValueID)
         {
-            return _IDLBLTransfer.BindUpdateData(ID, TransValueID);
+            return _IDLTranslation.BindUpdateData(ID, TransValueID);
         }
 
         public long AddData(int userId, long VerticalID, long LanguageID, int ClientID, string Key, string Trans_Text, bool IsIpad, string UI_Type)
         {
-            return _IDLBLTransfer.AddData(userId, VerticalID, LanguageID, ClientID, Key, Trans_Text, IsIpad, UI_Type);
+            return _IDLTranslation.AddData(userId, VerticalID, LanguageID, ClientID, Key, Trans_Text, IsIpad, UI_Type);
         }
 
         public int AddData(long VerticalID, long LanguageID, int ClientID, string Key, string Trans_Text)
         {
-            return _IDLBLTransfer.AddData(VerticalID, LanguageID, ClientID, Key, Trans_Text);
+            return _IDLTranslation.AddData(VerticalID, LanguageID, ClientID, Key, Trans_Text);
         }
         public int AddData(long VerticalID, long LanguageID, string Key, string Trans_Text)
         {
-            return _IDLBLTransfer.AddData(VerticalID, LanguageID, Key, Trans_Text);
+            return _IDLTranslation.AddData(VerticalID, LanguageID, Key, Trans_Text);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace LORLARIA.TranslationLayer.Business
         public long SaveClientTranslations(long ID, int clientId, string Value,bool IsIpad)
         {
             DataLayer.Translation dls;
-            dls = _IDLBLTransfer.GetTranslationbyId(ID);
+            dls = _IDLTranslation.GetTranslationbyId(ID);
 
             // ClientID > 0 is false for null, so a shared row (no client) falls through to the
             // copy branch, as does a row of another client.
@@ -171,7 +171,7 @@ namespace LORLARIA.TranslationLayer.Business
                 dls.IsIPad = IsIpad;
                 // Marks the text as edited by hand.
                 dls.IsManualChange = true;
-                _IDLBLTransfer.Update(dls);
+                _IDLTranslation.Update(dls);
                 return dls.ID;
             }
 
@@ -186,7 +186,7 @@ namespace LORLARIA.TranslationLayer.Business
             newTranslation.ClientID = clientId;
             // The new row leaves IsManualChange unset, unlike the update branch, and takes its key
             // from the insert.
-            _IDLBLTransfer.Insert(newTranslation);  
+            _IDLTranslation.Insert(newTranslation);  
             return newTranslation.ID;
         }
 
@@ -201,7 +201,7 @@ namespace LORLARIA.TranslationLayer.Business
                 DataLayer.DLTranslation dlClientTrans = new DataLayer.DLTranslation();
                 DataLayer.Translation dls;
 
-                dls = _IDLBLTransfer.GetTranslationbyId(ID);
+                dls = _IDLTranslation.GetTranslationbyId(ID);
                 if (dls != null)
                 {
                     // A row owned by another client, or a shared row, is never edited here; a new
@@ -211,7 +211,7 @@ namespace LORLARIA.TranslationLayer.Business
                         dls.Value = value;
                         dls.UI_Type = deviceType;
                         dls.IsManualChange = true;
-                        _IDLBLTransfer.Update(dls);
+                        _IDLTranslation.Update(dls);
                         // Runs after the entity update, so the value is written twice through
                         // separate data-layer calls.
                         dlClientTrans.UpdateTranslation(dls.ID, value);
@@ -226,7 +226,7 @@ namespace LORLARIA.TranslationLayer.Business
                 dls.ID_Languages = languageId;
                 dls.ID_Verticals = verticalId;
                 dls.ClientID = clientId;
-                _IDLBLTransfer.Insert(dls);
+                _IDLTranslation.Insert(dls);
                 // Runs after Insert so dls.ID already holds the generated key.
                 dlClientTrans.UpdateTranslation(dls.ID, value);
                 return dls.ID;
@@ -253,19 +253,19 @@ namespace LORLARIA.TranslationLayer.Business
 
         public int InsertClientData(long VerticalID, long LanguageID, int ClientID, string Key, string Trans_Text, string Default_Text)
         {
-            return _IDLBLTransfer.InsertClientData(VerticalID, LanguageID, ClientID, Key, Trans_Text, Default_Text);
+            return _IDLTranslation.InsertClientData(VerticalID, LanguageID, ClientID, Key, Trans_Text, Default_Text);
         }
 
         public List<Translation> UpdateData(long ID, long TransValueID, long VerticalID, long LanguageID, string Key, string Def_Text, string Trans_Text)
         {
-            _IDLBLTransfer.UpdateData(ID, TransValueID, VerticalID, LanguageID, Key, Def_Text, Trans_Text);
+            _IDLTranslation.UpdateData(ID, TransValueID, VerticalID, LanguageID, Key, Def_Text, Trans_Text);
             // Reloads the pair so the caller sees the stored state after the update.
             return BindUpdateData(ID, TransValueID);
         }
 
         public long Update(int userId,long ID, long VerticalID, long LanguageID, string Key, string Trans_Text, bool isIpad, bool ChangeUserModified, string UI_Type)
         {
-            return _IDLBLTransfer.Update(userId,ID, VerticalID, LanguageID, Key, Trans_Text,isIpad,ChangeUserModified,UI_Type);
+            return _IDLTranslation.Update(userId,ID, VerticalID, LanguageID, Key, Trans_Text,isIpad,ChangeUserModified,UI_Type);
         }
 
         public bool DeleteData(long ID, long TransValueID)
@@ -273,13 +273,13 @@ namespace LORLARIA.TranslationLayer.Business
             try
             {
                 bool flag;
-                flag = _IDLBLTransfer.DeleteData(ID);
+                flag = _IDLTranslation.DeleteData(ID);
                 // A TransValueID of 0 means there is no paired row to delete.
                 if (TransValueID != 0)
                 {
                     // The result of the second delete replaces the first, so true means only that
                     // the last delete succeeded.
-                    flag = _IDLBLTransfer.DeleteData(TransValueID);
+                    flag = _IDLTranslation.DeleteData(TransValueID);
                 }
                 return flag;
             }

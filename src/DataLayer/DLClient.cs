@@ -15,16 +15,16 @@ namespace LORLARIA.TranslationLayer.DataLayer
      public class DLClient : Repository<CH_tblClientBasic>, IDLClient
     {
 
-        public CH_tblClientBasic InsertData(CH_tblClientBasic objlanguage)
+        public CH_tblClientBasic InsertData(CH_tblClientBasic objClient)
         {
-            this.Insert(objlanguage);
-            return objlanguage;
+            this.Insert(objClient);
+            return objClient;
         }
-        public CH_tblClientBasic UpdateData(CH_tblClientBasic objlanguage)
+        public CH_tblClientBasic UpdateData(CH_tblClientBasic objClient)
         {
-            base.Update(objlanguage);
+            base.Update(objClient);
 
-            return objlanguage;
+            return objClient;
         }
         /// <summary>
         /// Removes the client account whose ClientID is the id; returns false for an unknown id and

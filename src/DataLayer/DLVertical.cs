@@ -13,27 +13,27 @@ namespace LORLARIA.TranslationLayer.DataLayer
         /// <summary>
         /// Inserts the  vertical specified in the object into the database and returns the result as Vertical cref="Vertical"
         /// </summary>
-        /// <param name="objlanguage">The objvertical.</param>
+        /// <param name="objVertical">The objVertical.</param>
         /// <returns></returns>
-        public Vertical InsertData(Vertical objlanguage)
+        public Vertical InsertData(Vertical objVertical)
         {
             // Insert runs through Repository, which saves in its own Entities context, so
             // store-generated keys are written back onto this same instance before it is returned.
-            this.Insert(objlanguage);
-            return objlanguage;
+            this.Insert(objVertical);
+            return objVertical;
         }
 
         /// <summary>
         /// Updates the  vertical specified in the object into the database and returns the result as Vertical cref="Vertical"
         /// </summary>
-        /// <param name="objlanguage">The objvertical.</param>
+        /// <param name="objVertical">The objVertical.</param>
         /// <returns></returns>
-        public Vertical UpdateData(Vertical objlanguage)
+        public Vertical UpdateData(Vertical objVertical)
         {
             // Every scalar property is marked modified, so any field left unset on the passed
             // object is written to the row as its default.
-            this.Update(objlanguage);
-            return objlanguage;
+            this.Update(objVertical);
+            return objVertical;
         }
 
         /// <summary>

@@ -8,8 +8,8 @@ namespace LORLARIA.TranslationLayer.DataLayer
     /// </summary>
     public interface IDLClient : IRepository<CH_tblClientBasic>
     {
-        CH_tblClientBasic InsertData(CH_tblClientBasic objlanguage);
-        CH_tblClientBasic UpdateData(CH_tblClientBasic objlanguage);
+        CH_tblClientBasic InsertData(CH_tblClientBasic objClient);
+        CH_tblClientBasic UpdateData(CH_tblClientBasic objClient);
         bool DeleteData(long id);
         List<CH_tblClientBasic> GetAllClients(string Description);
         CH_tblClientBasic GetDefaultClients();

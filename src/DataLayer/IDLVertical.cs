@@ -8,8 +8,8 @@ namespace LORLARIA.TranslationLayer.DataLayer
     /// </summary>
     public interface IDLVertical : IRepository<Vertical>
     {
-        Vertical InsertData(Vertical objlanguage);
-        Vertical UpdateData(Vertical objlanguage);
+        Vertical InsertData(Vertical objVertical);
+        Vertical UpdateData(Vertical objVertical);
         bool DeleteData(long id);
         List<Vertical> GetAllVerticals(string Description);
         Vertical GetDefaultVertical();
