@@ -389,7 +389,7 @@ namespace LORLARIA.TranslationLayer
             if (workSheet.Dimension != null)
             {
                 int intRowsCount = workSheet.Dimension.End.Row;
-                int colCount = 0;
+                int intRow = 0;
                 table.Columns.Add("LanguageCode");
                 table.Columns.Add("Key");
                 table.Columns.Add("Value");
@@ -397,48 +397,48 @@ namespace LORLARIA.TranslationLayer
                 table.Columns.Add("UI_Type");
                 table.Columns.Add("UploadStatus");
                 table.Columns.Add("UploadDescription");
-                // The loop variable walks rows, not columns. Row n of the sheet becomes table row
-                // n-2; WriteXLDate relies on this offset to write results back.
-                for (colCount = 2; colCount <= intRowsCount; colCount++)
+                // Row n of the sheet becomes table row n-2; WriteXLData relies on this offset to
+                // write results back.
+                for (intRow = 2; intRow <= intRowsCount; intRow++)
                 {
                     DataRow dr = table.NewRow();
                     // Only the language code is trimmed before the empty check; the other cells
                     // keep their whitespace.
-                    if (workSheet.Cells[colCount, ((int)ImportColumn.LanguageCode)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[colCount, ((int)ImportColumn.LanguageCode)].Value.ToString().Trim()))
+                    if (workSheet.Cells[intRow, ((int)ImportColumn.LanguageCode)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[intRow, ((int)ImportColumn.LanguageCode)].Value.ToString().Trim()))
                     {
-                        dr["LanguageCode"] = workSheet.Cells[colCount, ((int)ImportColumn.LanguageCode)].Value;
+                        dr["LanguageCode"] = workSheet.Cells[intRow, ((int)ImportColumn.LanguageCode)].Value;
                     }
                     else
                     {
                         dr["LanguageCode"] = string.Empty;
                     }
-                    if (workSheet.Cells[colCount, ((int)ImportColumn.Key)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[colCount, ((int)ImportColumn.Key)].Value.ToString()))
+                    if (workSheet.Cells[intRow, ((int)ImportColumn.Key)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[intRow, ((int)ImportColumn.Key)].Value.ToString()))
                     {
-                        dr["Key"] = workSheet.Cells[colCount, ((int)ImportColumn.Key)].Value;
+                        dr["Key"] = workSheet.Cells[intRow, ((int)ImportColumn.Key)].Value;
                     }
                     else
                     {
                         dr["Key"] = string.Empty;
                     }
-                    if (workSheet.Cells[colCount, ((int)ImportColumn.Value)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[colCount, ((int)ImportColumn.Value)].Value.ToString()))
+                    if (workSheet.Cells[intRow, ((int)ImportColumn.Value)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[intRow, ((int)ImportColumn.Value)].Value.ToString()))
                     {
-                        dr["Value"] = workSheet.Cells[colCount, ((int)ImportColumn.Value)].Value;
+                        dr["Value"] = workSheet.Cells[intRow, ((int)ImportColumn.Value)].Value;
                     }
                     else
                     {
                         dr["Value"] = string.Empty;
                     }
-                    if (workSheet.Cells[colCount, ((int)ImportColumn.IsIpad)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[colCount, ((int)ImportColumn.IsIpad)].Value.ToString()))
+                    if (workSheet.Cells[intRow, ((int)ImportColumn.IsIpad)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[intRow, ((int)ImportColumn.IsIpad)].Value.ToString()))
                     {
-                        dr["IsIpad"] = workSheet.Cells[colCount, ((int)ImportColumn.IsIpad)].Value;
+                        dr["IsIpad"] = workSheet.Cells[intRow, ((int)ImportColumn.IsIpad)].Value;
                     }
                     else
                     {
                         dr["IsIpad"] = string.Empty;
                     }
-                    if (workSheet.Cells[colCount, ((int)ImportColumn.UI_Type)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[colCount, ((int)ImportColumn.UI_Type)].Value.ToString()))
+                    if (workSheet.Cells[intRow, ((int)ImportColumn.UI_Type)].Value != null && !String.IsNullOrEmpty(workSheet.Cells[intRow, ((int)ImportColumn.UI_Type)].Value.ToString()))
                     {
-                        dr["UI_Type"] = workSheet.Cells[colCount, ((int)ImportColumn.UI_Type)].Value;
+                        dr["UI_Type"] = workSheet.Cells[intRow, ((int)ImportColumn.UI_Type)].Value;
                     }
                     else
                     {
@@ -482,7 +482,7 @@ namespace LORLARIA.TranslationLayer
             // Any updateType other than 1, 2 or 3 is recorded as ModifiedOnly, but the row loop
             // below does nothing for values outside 1 to 4, so such rows end up counted as
             // failures.
-            objImportTranslation.ImportType = updateType == 1 ? enmImportType.UpdateAll.ToString() : (updateType == 2 ? enmImportType.SkipUserModified.ToString() : (updateType==3 ? enmImportType.NewLabels.ToString() :enmImportType.ModifiedOnly.ToString()));
+            objImportTranslation.ImportType = updateType == (int)enmImportType.UpdateAll ? enmImportType.UpdateAll.ToString() : (updateType == (int)enmImportType.SkipUserModified ? enmImportType.SkipUserModified.ToString() : (updateType == (int)enmImportType.NewLabels ? enmImportType.NewLabels.ToString() : enmImportType.ModifiedOnly.ToString()));
             objImportTranslation.CreatorUserId = userId;
             objImportTranslation.CreationDate = DateTime.Now;
             long importId = objImportTranslation.InsertImportData(objImportTranslation);
@@ -544,7 +544,7 @@ namespace LORLARIA.TranslationLayer
                         Business.Translation objTran = new Business.Translation();
                         Business.Translation objExistTransaltion = new Business.Translation();
                         objExistTransaltion = GetTranslationbyKey(languageCode, ClientID, verticalId, Key);
-                        if (updateType == 1)
+                        if (updateType == (int)enmImportType.UpdateAll)
                         {
                             if (objExistTransaltion == null)
                             {
@@ -558,7 +558,7 @@ namespace LORLARIA.TranslationLayer
                                 TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, languageCode, Key, Value, IsIpad, true,UI_Type);
                             }
                         }
-                        else if (updateType == 2)
+                        else if (updateType == (int)enmImportType.SkipUserModified)
                         {
 
                             if (objExistTransaltion == null)
@@ -570,7 +570,7 @@ namespace LORLARIA.TranslationLayer
                                 TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, languageCode, Key, Value, IsIpad, false, UI_Type);
                             }
                         }
-                        else if (updateType == 3)
+                        else if (updateType == (int)enmImportType.NewLabels)
                         {
 
                             if (objExistTransaltion == null)
@@ -585,7 +585,7 @@ namespace LORLARIA.TranslationLayer
                                 TransalationId = objExistTransaltion.ID;
                             }
                         }
-                        else if (updateType == 4)
+                        else if (updateType == (int)enmImportType.ModifiedOnly)
                         {
                             if (objExistTransaltion != null)
                             {
@@ -643,7 +643,7 @@ namespace LORLARIA.TranslationLayer
             }
 
            // Results are written back into the uploaded file before the import entry is updated.
-           WriteXLDate(strFullPath, dtData);
+           WriteXLData(strFullPath, dtData);
 
             if (importId > 0)
             {
@@ -669,7 +669,7 @@ namespace LORLARIA.TranslationLayer
         /// sheet row i+2, matching the header offset in GetXLData. A sheet with no used range has
         /// nothing to write back.
         /// </summary>
-        private bool WriteXLDate(string strfilepath, DataTable dtData)
+        private bool WriteXLData(string strfilepath, DataTable dtData)
         {
             using (ExcelPackage package = new ExcelPackage(new FileInfo(strfilepath)))
             {
