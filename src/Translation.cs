@@ -130,7 +130,7 @@ namespace LORLARIA.TranslationLayer
         private static string GetTranslationString(int? ClientID, long verticalId, long languageId, string key, string defaultValue)
         {
              Business.Translation objTrans = new Business.Translation();
-            Business.Translation objExistTransaltion = new Business.Translation();
+            Business.Translation objExistTransaltion;
             string strRetValue = null;
             if (ClientID == null)
             {
@@ -236,7 +236,7 @@ namespace LORLARIA.TranslationLayer
                 var data = (from T in db.Translations
                             where T.Vertical.ID == verticalId && T.Language.ID == languageId && T.IsIPad == true
                             orderby T.Key
-                            select new Translation { Key = T.Key, Value = T.Value }).AsQueryable();
+                            select new Translation { Key = T.Key, Value = T.Value });
               
                 RecordCount = data.Count();
                 return data.Skip(startIndex).Take(PageSize).ToList();
@@ -256,7 +256,7 @@ namespace LORLARIA.TranslationLayer
                 var data = (from T in db.Translations
                             where T.Vertical.ID == verticalId && T.Language.ID == languageId && T.UI_Type.ToUpper() == ui_Type.ToUpper() && T.ClientID == clientId
                             orderby T.Key
-                            select new Translation { Key = T.Key, Value = T.Value }).AsQueryable();
+                            select new Translation { Key = T.Key, Value = T.Value });
 
                 RecordCount = data.Count();
                 return data.Skip(startIndex).Take(PageSize).ToList();
@@ -275,7 +275,7 @@ namespace LORLARIA.TranslationLayer
                 var data = (from T in db.Translations
                             where T.Vertical.ID == verticalId && T.Language.ID == languageId && T.ClientID == ClientID
                             orderby T.Key
-                            select new Translation { Key = T.Key, Value = T.Value, ClientID = T.ClientID }).AsQueryable();
+                            select new Translation { Key = T.Key, Value = T.Value, ClientID = T.ClientID });
 
                 RecordCount = data.Count();
                 return data.Skip(startIndex).Take(PageSize).ToList();
@@ -309,15 +309,15 @@ namespace LORLARIA.TranslationLayer
                     IsIpad = h.T.IsIPad,
                     UI_Type = h.T.UI_Type
 
-                }).AsQueryable();
+                });
 
                 if (!string.IsNullOrEmpty(searchText))
                 {
-                    data = data.Where(a => a.Key.ToLower().Contains(searchText.ToLower()) || a.Value.ToLower().Contains(searchText.ToLower())).OrderBy(a => a.Value).AsQueryable();
+                    data = data.Where(a => a.Key.ToLower().Contains(searchText.ToLower()) || a.Value.ToLower().Contains(searchText.ToLower())).OrderBy(a => a.Value);
                 }
                 if (DeviceType != "0")
                 {
-                    data = data.Where(a => a.UI_Type == DeviceType).OrderBy(a => a.Value).AsQueryable();
+                    data = data.Where(a => a.UI_Type == DeviceType).OrderBy(a => a.Value);
                 }
                 RecordCount = data.Count();
                 return data.Skip(startIndex).Take(PageSize).ToList();
@@ -336,16 +336,16 @@ namespace LORLARIA.TranslationLayer
                 var data = (from T in db.Translations
                             where T.Vertical.ID == verticalId && T.Language.ID == languageId && (T.ClientID == ClientID || T.ClientID == null)
                             orderby T.Value
-                            select new LORLARIA.TranslationLayer.Business.Translation { Key = T.Key, Value = T.Value, ClientID = T.ClientID, ID = T.ID, ID_Languages = T.ID_Languages, ID_Verticals = T.ID_Verticals, IsIpad = T.IsIPad }).AsQueryable();
+                            select new LORLARIA.TranslationLayer.Business.Translation { Key = T.Key, Value = T.Value, ClientID = T.ClientID, ID = T.ID, ID_Languages = T.ID_Languages, ID_Verticals = T.ID_Verticals, IsIpad = T.IsIPad });
 
                 if (!string.IsNullOrEmpty(searchText))
                 {
-                    data = data.Where(a => a.Value.ToLower().Contains(searchText.ToLower())).OrderBy(a => a.Value).AsQueryable();
+                    data = data.Where(a => a.Value.ToLower().Contains(searchText.ToLower())).OrderBy(a => a.Value);
                 }
 
                 if (IsMobile)
                 {
-                    data = data.Where(a => a.IsIpad == true).OrderBy(a => a.Value).AsQueryable();
+                    data = data.Where(a => a.IsIpad == true).OrderBy(a => a.Value);
                 }
 
                 RecordCount = data.Count();
@@ -360,8 +360,7 @@ namespace LORLARIA.TranslationLayer
         /// </summary>
         public Boolean ReplaceTranslations(long ClientID, long verticalId, long languageId, bool IsMobile, string searchText, string replaceText, int startIndex, int PageSize, ref int RecordCount)
         {
-            List<LORLARIA.TranslationLayer.Business.Translation> objList = new List<LORLARIA.TranslationLayer.Business.Translation>();
-            objList = GetReplaceTranslations(ClientID, verticalId, languageId, IsMobile, searchText, startIndex, PageSize, ref RecordCount).ToList();
+            List<LORLARIA.TranslationLayer.Business.Translation> objList = GetReplaceTranslations(ClientID, verticalId, languageId, IsMobile, searchText, startIndex, PageSize, ref RecordCount);
 
             foreach (var item in objList)
             {
@@ -389,7 +388,6 @@ namespace LORLARIA.TranslationLayer
             if (workSheet.Dimension != null)
             {
                 int intRowsCount = workSheet.Dimension.End.Row;
-                int intRow = 0;
                 table.Columns.Add("LanguageCode");
                 table.Columns.Add("Key");
                 table.Columns.Add("Value");
@@ -399,7 +397,7 @@ namespace LORLARIA.TranslationLayer
                 table.Columns.Add("UploadDescription");
                 // Row n of the sheet becomes table row n-2; WriteXLData relies on this offset to
                 // write results back.
-                for (intRow = 2; intRow <= intRowsCount; intRow++)
+                for (int intRow = 2; intRow <= intRowsCount; intRow++)
                 {
                     DataRow dr = table.NewRow();
                     // Only the language code is trimmed before the empty check; the other cells
@@ -463,8 +461,7 @@ namespace LORLARIA.TranslationLayer
         public bool SaveImportTranslation(int ClientID, int verticalId, string description, int languageId, int updateType, string filepath, string filename, string fileExtn, string SourceFile, int userId,ref string msgUpload, ref long newImportTranslationId)
         {
             string strFullPath = filepath + SourceFile;
-            DataTable dtData = new DataTable();
-            dtData = GetXLData(strFullPath);
+            DataTable dtData = GetXLData(strFullPath);
 
             bool blnStatus = false;
             int intSuccessCount = 0;
@@ -499,7 +496,7 @@ namespace LORLARIA.TranslationLayer
 
                         BLLanguage objLanguage = new BLLanguage();
                         string LanguageCode = Convert.ToString(dr.ItemArray[0]);
-                        objLanguage = objLanguage.bindData().Where(a => a.Code == LanguageCode).Select(a =>  a).FirstOrDefault();
+                        objLanguage = objLanguage.bindData().Where(a => a.Code == LanguageCode).FirstOrDefault();
                         // An unknown code is only created for "pt-PT" (id 1) or "en-US" (id 57);
                         // any other code fails the row. After creating one, the row is looked up
                         // and saved with the id of the language just created.
@@ -534,7 +531,7 @@ namespace LORLARIA.TranslationLayer
                     string Key = Convert.ToString(dr.ItemArray[1]);
                     string Value = Convert.ToString(dr.ItemArray[2]);
                     // A blank cell or "false" in any case gives false; any other text gives true.
-                    bool IsIpad = Convert.ToBoolean((dr.ItemArray[3].ToString() == "" || dr.ItemArray[3].ToString().ToLower().Trim() == "false" ? 0 : 1));
+                    bool IsIpad = !(dr.ItemArray[3].ToString() == "" || dr.ItemArray[3].ToString().ToLower().Trim() == "false");
                     string UI_Type = Convert.ToString(dr.ItemArray[4]);
                     long TransalationId = 0;
                     // A row needs a key, a value and a UI type. The error message names Language
@@ -542,8 +539,7 @@ namespace LORLARIA.TranslationLayer
                     if (!string.IsNullOrEmpty(Key) && !string.IsNullOrEmpty(Value) && !string.IsNullOrEmpty(UI_Type))
                     {
                         Business.Translation objTran = new Business.Translation();
-                        Business.Translation objExistTransaltion = new Business.Translation();
-                        objExistTransaltion = GetTranslationbyKey(languageCode, ClientID, verticalId, Key);
+                        Business.Translation objExistTransaltion = GetTranslationbyKey(languageCode, ClientID, verticalId, Key);
                         if (updateType == (int)enmImportType.UpdateAll)
                         {
                             if (objExistTransaltion == null)
@@ -705,7 +701,7 @@ namespace LORLARIA.TranslationLayer
                 var data = (from T in db.Translations
                             where T.Vertical.ID == verticalId && T.Language.ID == languageId && T.IsIPad == true && (T.ClientID == ClientID || T.ClientID == null)
                             orderby T.Key
-                            select new Translation { Key = T.Key, Value = T.Value, ClientID = T.ClientID }).AsQueryable();
+                            select new Translation { Key = T.Key, Value = T.Value, ClientID = T.ClientID });
 
                 RecordCount = data.Count();
                 return data.Skip(startIndex).Take(PageSize).ToList();
@@ -776,7 +772,7 @@ namespace LORLARIA.TranslationLayer
             {
                 // Returns the description of the first default vertical, not its id, and null when
                 // none is marked default.
-                return db.Verticals.Where(l => l.IsDefault==true).Select(l => l.Description).FirstOrDefault(); ;
+                return db.Verticals.Where(l => l.IsDefault==true).Select(l => l.Description).FirstOrDefault();
 
             }
         }
