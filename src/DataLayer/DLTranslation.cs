@@ -42,11 +42,11 @@ namespace LORLARIA.TranslationLayer.DataLayer
                 // Every row for the language and vertical is loaded before paging, and RecordCount
                 // gets the total before Skip is applied. StartIndex is a page number, not a row
                 // offset.
-                var sorted = dbTrans.Translations.Where(p => p.ID_Languages == LanguageID && p.ID_Verticals == VerticalID).ToList();
+                var translations = dbTrans.Translations.Where(p => p.ID_Languages == LanguageID && p.ID_Verticals == VerticalID).ToList();
 
-                RecordCount = sorted.Count();
+                RecordCount = translations.Count();
 
-                return sorted.Skip(StartIndex * PageSize).Take(PageSize).ToList();
+                return translations.Skip(StartIndex * PageSize).Take(PageSize).ToList();
             }
         }
         public List<Language> GetDefaultLanguages()
@@ -85,8 +85,6 @@ namespace LORLARIA.TranslationLayer.DataLayer
                         var vertId = dbTrans.Verticals.Where(p => p.IsDefault == true).Select(p => p.ID).FirstOrDefault();
                         var langId = dbTrans.Languages.Where(p => p.IsDefault == true).Select(p => p.ID).FirstOrDefault();
 
-                        List<LORLARIA.TranslationLayer.Business.Translation> tmpVertEnglish = new List<LORLARIA.TranslationLayer.Business.Translation>();
-
                         // Seeds the vertical only when it has no rows at all for this client, as
                         // checked above. This pass copies every row of the default vertical in the
                         // default language into the requested vertical. Each copy keeps the key,
@@ -104,8 +102,6 @@ namespace LORLARIA.TranslationLayer.DataLayer
 
                             dbTrans.Translations.Add(obj);
                         }
-
-                        List<LORLARIA.TranslationLayer.Business.Translation> tmpLangEnglish = new List<LORLARIA.TranslationLayer.Business.Translation>();
 
                         // This second pass copies the default vertical's rows in the requested
                         // language, so the join below finds a partner for each key; the default
@@ -249,8 +245,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
                                               Key = @t.d.Key,
                                               Value = @t.d.Value
 
-                                          })
-                                          .AsQueryable();
+                                          });
 
                 // Lists the default-language rows of the vertical that have no partner in the
                 // requested language yet, which are the keys still to translate. Except compares
@@ -348,14 +343,12 @@ namespace LORLARIA.TranslationLayer.DataLayer
             using (PIDevEntities dbContext = new PIDevEntities())
             {
                 // This overload always writes shared rows that have no client.
-                int? tmpClientId = null;
-
                 LORLARIA.TranslationLayer.DataLayer.Translation obj = new LORLARIA.TranslationLayer.DataLayer.Translation();
                 obj.Key = Key;
                 obj.Value = Trans_Text;
                 obj.ID_Languages = LanguageID;
                 obj.ID_Verticals = VerticalID;
-                obj.ClientID = tmpClientId;
+                obj.ClientID = null;
                 obj.UI_Type = "BO";
                 this.Insert(obj);
 
@@ -371,7 +364,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
                     // Writes one row per language under the same key, so the key is present in
                     // every language for this client. The chosen language gets Trans_Text and
                     // every other language gets Default_Text.
-                    List<Language> lst = dbTrans.Languages.Select(a => a).ToList();
+                    List<Language> lst = dbTrans.Languages.ToList();
                     foreach (Language objLang in lst)
                     {
                         if (objLang.ID != LanguageID)
@@ -401,7 +394,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
                     }
                     // Returns the id of the last row inserted, which depends on the order of the
                     // languages. It returns 0 when no languages exist.
-                    return Convert.ToInt32(ID);
+                    return ID;
                 }
             
         }
@@ -413,14 +406,12 @@ namespace LORLARIA.TranslationLayer.DataLayer
            
                 using (PIDevEntities dbContext = new PIDevEntities())
                 {
-                    LORLARIA.TranslationLayer.DataLayer.Translation obj = new LORLARIA.TranslationLayer.DataLayer.Translation();
                     // Both ids must exist, or setting Key on the null result throws.
-                    obj = dbContext.Translations.Where(l => l.ID == ID).FirstOrDefault();
+                    LORLARIA.TranslationLayer.DataLayer.Translation obj = dbContext.Translations.Where(l => l.ID == ID).FirstOrDefault();
                     obj.Key = Key;
                     obj.Value = Def_Text;
 
-                    LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue = new LORLARIA.TranslationLayer.DataLayer.Translation();
-                    objtextvalue = dbContext.Translations.Where(l => l.ID == TransValueID).FirstOrDefault();
+                    LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue = dbContext.Translations.Where(l => l.ID == TransValueID).FirstOrDefault();
                     // Both rows are given the same key so that the key join in the listing keeps
                     // them paired.
                     objtextvalue.Key = Key;
@@ -445,8 +436,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
                     // rows with IsManualChange set are left alone.
                     if (ChangeUserModified)
                     {
-                        LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue = new LORLARIA.TranslationLayer.DataLayer.Translation();
-                        objtextvalue = dbContext.Translations.Where(l => l.ID == ID).FirstOrDefault();
+                        LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue = dbContext.Translations.Where(l => l.ID == ID).FirstOrDefault();
 
                         if (objtextvalue != null)
                         {
@@ -468,8 +458,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
                     }
                     else
                     {                        
-                        LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue = new LORLARIA.TranslationLayer.DataLayer.Translation();
-                        objtextvalue = dbContext.Translations.Where(l => l.ID == ID && l.IsManualChange != true).FirstOrDefault();
+                        LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue = dbContext.Translations.Where(l => l.ID == ID && l.IsManualChange != true).FirstOrDefault();
 
                         if (objtextvalue != null)
                         {
@@ -498,7 +487,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
         
         public long UpdateTranslation(long ID, string searchText, string replaceText)
         {
-                LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue = new LORLARIA.TranslationLayer.DataLayer.Translation();
+                LORLARIA.TranslationLayer.DataLayer.Translation objtextvalue;
                 using (PIDevEntities dbContext = new PIDevEntities())
                 {
                     objtextvalue = dbContext.Translations.Where(l => l.ID == ID).FirstOrDefault();
@@ -570,8 +559,7 @@ namespace LORLARIA.TranslationLayer.DataLayer
         {
             using(PIDevEntities dbContext = new PIDevEntities())
             {               
-                PI_ImportTranslation objTransType = new PI_ImportTranslation();
-                objTransType = dbContext.PI_ImportTranslation.Where(a => a.ID == ID).FirstOrDefault();
+                PI_ImportTranslation objTransType = dbContext.PI_ImportTranslation.Where(a => a.ID == ID).FirstOrDefault();
                 if (objTransType != null)
                 {
                     objTransType.FileStatus = fileStatus;
