@@ -67,27 +67,23 @@ namespace LORLARIA.TranslationLayer.Business
 
         public List<BLVertical> bindData()
         {
-            var lst = new List<BLVertical>();
             // An empty filter is passed here; the overload below passes a description.
-            lst = _IDLVertical.GetAllVerticals(string.Empty).Select(a => new BLVertical
+            return _IDLVertical.GetAllVerticals(string.Empty).Select(a => new BLVertical
             {
                 ID = a.ID,
                 Description = a.Description,
                 IsDefault = a.IsDefault
             }).ToList();
-            return lst;
         }
 
         public List<BLVertical> bindData(string Vertical)
         {
-            var lst = new List<BLVertical>();
-            lst = _IDLVertical.GetAllVerticals(Vertical).Select(a => new BLVertical
+            return _IDLVertical.GetAllVerticals(Vertical).Select(a => new BLVertical
             {
                 ID = a.ID,
                 Description = a.Description,
                 IsDefault = a.IsDefault
             }).ToList();
-            return lst;
         }
 
         public List<BLVertical> Update(BLVertical obj)
