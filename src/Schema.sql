@@ -1,5 +1,5 @@
 -- The tables that the model (Model/TranslationModel.*) and DataContext read, for SQLite in
--- SQL Server's place, and the rows that every job needs from the start: one default language,
+-- SQL Server's place, and the rows that the library needs from the start: one default language,
 -- one default vertical and the default client (ClientID 0).
 CREATE TABLE Languages (
     ID integer PRIMARY KEY,
