@@ -489,7 +489,7 @@ namespace LORLARIA.TranslationLayer
             {
                 try
                 {
-                    int languageCode = 0;
+                    int rowLanguageId = 0;
 
                     if (!string.IsNullOrEmpty(dr.ItemArray[0].ToString()))
                     {
@@ -510,7 +510,7 @@ namespace LORLARIA.TranslationLayer
                             if (objLanguage.ID  > 0)
                             {
                                 objLanguage.Insert(objLanguage);
-                                languageCode = Convert.ToInt32(objLanguage.ID);
+                                rowLanguageId = Convert.ToInt32(objLanguage.ID);
                             }else
                             { throw new Exception(GetString("Msg_LanguageNotExists", "Language Code not exists"));
                             }
@@ -518,7 +518,7 @@ namespace LORLARIA.TranslationLayer
 
                         }else
                         {
-                             languageCode = Convert.ToInt32(objLanguage.ID); 
+                             rowLanguageId = Convert.ToInt32(objLanguage.ID); 
                         }
 
 
@@ -526,7 +526,7 @@ namespace LORLARIA.TranslationLayer
                     else
                     {
                         // A blank language cell falls back to the languageId passed to the import.
-                        languageCode = languageId;
+                        rowLanguageId = languageId;
                     }
                     string Key = Convert.ToString(dr.ItemArray[1]);
                     string Value = Convert.ToString(dr.ItemArray[2]);
@@ -539,19 +539,19 @@ namespace LORLARIA.TranslationLayer
                     if (!string.IsNullOrEmpty(Key) && !string.IsNullOrEmpty(Value) && !string.IsNullOrEmpty(UI_Type))
                     {
                         Business.Translation objTran = new Business.Translation();
-                        Business.Translation objExistTransaltion = GetTranslationbyKey(languageCode, ClientID, verticalId, Key);
+                        Business.Translation objExistTransaltion = GetTranslationbyKey(rowLanguageId, ClientID, verticalId, Key);
                         if (updateType == (int)enmImportType.UpdateAll)
                         {
                             if (objExistTransaltion == null)
                             {
-                                TransalationId = objTran.AddData(userId, verticalId, languageCode, ClientID, Key, Value, IsIpad, UI_Type);
+                                TransalationId = objTran.AddData(userId, verticalId, rowLanguageId, ClientID, Key, Value, IsIpad, UI_Type);
                             }
                             else
                             {
                                 // UpdateAll calls Update with true; the other modes call it with
                                 // false. A return of -1 is then reported as a user-modified row
                                 // that was skipped.
-                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, languageCode, Key, Value, IsIpad, true,UI_Type);
+                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, rowLanguageId, Key, Value, IsIpad, true,UI_Type);
                             }
                         }
                         else if (updateType == (int)enmImportType.SkipUserModified)
@@ -559,11 +559,11 @@ namespace LORLARIA.TranslationLayer
 
                             if (objExistTransaltion == null)
                             {
-                                TransalationId = objTran.AddData(userId, verticalId, languageCode, ClientID, Key, Value, IsIpad, UI_Type);
+                                TransalationId = objTran.AddData(userId, verticalId, rowLanguageId, ClientID, Key, Value, IsIpad, UI_Type);
                             }
                             else
                             {
-                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, languageCode, Key, Value, IsIpad, false, UI_Type);
+                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, rowLanguageId, Key, Value, IsIpad, false, UI_Type);
                             }
                         }
                         else if (updateType == (int)enmImportType.NewLabels)
@@ -571,7 +571,7 @@ namespace LORLARIA.TranslationLayer
 
                             if (objExistTransaltion == null)
                             {
-                                TransalationId = objTran.AddData(userId, verticalId, languageCode, ClientID, Key, Value, IsIpad, UI_Type);
+                                TransalationId = objTran.AddData(userId, verticalId, rowLanguageId, ClientID, Key, Value, IsIpad, UI_Type);
                             }
                             else
                             {
@@ -585,7 +585,7 @@ namespace LORLARIA.TranslationLayer
                         {
                             if (objExistTransaltion != null)
                             {
-                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, languageCode, Key, Value, IsIpad, false, UI_Type);
+                                TransalationId = objTran.Update(userId, objExistTransaltion.ID, verticalId, rowLanguageId, Key, Value, IsIpad, false, UI_Type);
                             }                           
                             else
                             {
