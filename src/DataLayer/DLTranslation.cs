@@ -82,7 +82,6 @@ namespace LORLARIA.TranslationLayer.DataLayer
                     var tmp = dbTrans.Translations.Where(p => p.Vertical.ID == VerticalID && p.ClientID == tmpClientId).FirstOrDefault();
                     if (tmp == null)
                     {
-                        var vertId = dbTrans.Verticals.Where(p => p.IsDefault == true).Select(p => p.ID).FirstOrDefault();
                         var langId = dbTrans.Languages.Where(p => p.IsDefault == true).Select(p => p.ID).FirstOrDefault();
 
                         // Seeds the vertical only when it has no rows at all for this client, as
